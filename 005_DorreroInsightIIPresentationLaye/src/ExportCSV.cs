@@ -192,6 +192,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                         var moduleValueList = new List<string>();
                         int maxRecordCount = 0;
                         StringBuilder dataBlockLine = new StringBuilder();
+                        StringBuilder singleValueLines = new StringBuilder();
 
                         // Blocks with one row become "name,value" lines. Blocks with more than one
                         // row become columns in the table. Blocks with no rows are skipped
@@ -208,9 +209,8 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                                 fieldName = dataBlock.ID.ToString();
                             }
 
-                            // This appends a header cell and its trailing separator to the same
-                            // builder that holds the single-value lines. Header cells and
-                            // "name,value" lines therefore interleave in block order.
+                            // Header cells and their trailing separators go to dataBlockLine;
+                            // "name,value" lines go to singleValueLines, written above the header.
                             if (dataBlock.RowDataList.Count > 1)
                             {
                                 dataBlockLine.Append(string.Format("{0}{1}{2}", headerNameRecord, fieldName, ValueSeparator));
@@ -253,7 +253,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                                         break;
                                 }
 
-                                dataBlockLine.Append(string.Format("{0}{1}{2}{3}", fieldName, ValueSeparator, valuesBuilder.ToString(), SINGLE_SEPARATOR));
+                                singleValueLines.Append(string.Format("{0}{1}{2}{3}", fieldName, ValueSeparator, valuesBuilder.ToString(), SINGLE_SEPARATOR));
 
                             }
                         }
@@ -338,9 +338,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                                     }
                                     else
                                     {
-                                        // The decoded value is used as a format string. Braces in
-                                        // ASCII data would throw and abort the whole export.
-                                        moduleValueList.Add(string.Format(valuesBuilder.ToString()));
+                                        moduleValueList.Add(valuesBuilder.ToString());
                                     }
                                 }
 
@@ -358,6 +356,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
 
                         #endregion
 
+                        lineBuilder.Append(singleValueLines.ToString());
                         lineBuilder.Append(dataBlockLine.ToString());
 
                     }
