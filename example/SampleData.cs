@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using Dorrero.InsightII.ConfigurationManager;
 using Dorrero.InsightII.DataClient;
 using Dorrero.InsightII.DataClient.Models;
+using Dorrero.InsightII.DataClient.Models.DataLoggers.EventlogViewer;
+using Dorrero.InsightII.Interfaces;
+using Dorrero.InsightII.Utilities;
 
 namespace Example
 {
@@ -55,6 +58,25 @@ namespace Example
             log.DataLogModules.Add(eventLog);
             log.DataLogModules.Add(misc);
             return log;
+        }
+
+        /// <summary>
+        /// How to read the sample's Event Log: 10 ms a tick, position and demand position as analog
+        /// traces, the ten event bits as digital events.
+        /// </summary>
+        public static EventLogMetaData EventLogMetaData()
+        {
+            EventLogMetaData metaData = new EventLogMetaData { SetTime = SetTime, TimePerTick = TimeSpan.FromMilliseconds(10) };
+            metaData.AnalogEventDefinitionMap[0] = new AnalogEvent { DisplayName = "Position", ID = "Position", FieldID = DataLoggerConstants.FIELD_POSITION, RangeMinValue = 0, RangeMaxValue = 100, Chart = new LineChart { MarkerSize = 5, MarkerStyle = MarkerStyle.Circle, LineWidth = 2 } };
+            metaData.AnalogEventDefinitionMap[1] = new AnalogEvent { DisplayName = "Demand Pos", ID = "Demand", FieldID = 9, RangeMinValue = 0, RangeMaxValue = 120, Chart = new PointChart { MarkerSize = 6, MarkerStyle = MarkerStyle.Square } };
+            string[] names = { "Open Limit", "Close Limit", "Opening", "Closing", "Motor Running", "Local Selected", "Remote Selected", "Thermostat Tripped", "Power Loss", "Torque Trip" };
+            Dictionary<int, DigitalEvent> bits = new Dictionary<int, DigitalEvent>();
+            for (int i = 0; i < names.Length; i++)
+            {
+                bits[i] = new DigitalEvent { DisplayName = names[i], ID = "Event" + names[i], FieldID = DataLoggerConstants.FIELD_EVENT_DATA, BitPosition = i };
+            }
+            metaData.FieldID_BitIDMap[DataLoggerConstants.FIELD_EVENT_DATA] = bits;
+            return metaData;
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Dorrero.InsightII.DataClient.ApplicationMessages;
 using Dorrero.InsightII.DataClient.Models.DataLoggers.EventlogViewer;
 namespace Dorrero.InsightII.EventLogControls
 {

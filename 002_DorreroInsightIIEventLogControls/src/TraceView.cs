@@ -679,7 +679,7 @@ namespace Dorrero.InsightII.EventLogControls
                 legendItem.Color = dataSeries.Color;
 
                 // handling the down part of step line, we are handling it by adding separated another series
-                DataPointCollection points = this._digitalLowerLevelSeriesMap[digitalTraceName].Points;
+                DataPointCollection points = this._digitalLowerLevelSeriesMap[kvp.Value.DisplayName].Points;
                 points.DataBindXY(new DateTime[] { _xAxisCoordinateList[0], _xAxisCoordinateList[_xAxisCoordinateList.Count - 1] }, new IEnumerable[] { new int[] { (incrementer - 1), (incrementer - 1) } });
 
                 incrementer -= 2;

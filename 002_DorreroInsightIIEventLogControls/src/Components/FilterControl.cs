@@ -53,7 +53,11 @@ namespace Dorrero.InsightII.EventLogControls.Components
       {
         return;
       }
-      btnClearFilter.Enabled = false;
+      // Unchecking the items lets FilterListBox_ItemCheck disable the button with the last one.
+      for(int i = 0; i < filterListBox.Items.Count; i++)
+      {
+        filterListBox.SetItemChecked(i, false);
+      }
     }
     #endregion
 
