@@ -267,15 +267,15 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp.SplashScreen
         /// <param name="e">EventArgs</param>
         void Ticker_Tick(object sender, EventArgs e)
         {
-            // The string is not cleared between ticks, so it grows by the counter value each time:
-            // 1, 3, 6, 10 … 45 dashes over nine ticks. When the counter reaches 10, one empty tick
-            // follows and the cycle restarts.
+            // Each tick shows as many dashes as the counter: 1, 2, 3 … 9 dashes over nine ticks.
+            // When the counter reaches 10, one empty tick follows and the cycle restarts.
             if (this._counterTicks >= 10)
             {
                 this._counterTicks = 0;
                 this._tickString = string.Empty;
             }
 
+            this._tickString = string.Empty;
             for (int i = 0; i < this._counterTicks; i++)
             {
                 this._tickString += "-";
