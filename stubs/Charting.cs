@@ -13,11 +13,11 @@ using System.Windows.Forms;
 namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum AxisType { Primary, Secondary }
-    public enum ChartValueType { Auto, Double, DateTime }
+    public enum ChartValueType { Auto, DateTime }
     public enum SeriesChartType { Point, Line, StepLine }
     public enum MarkerStyle { None, Square, Circle, Diamond, Triangle, Cross }
-    public enum ChartDashStyle { NotSet, Dash, Solid }
-    public enum DateTimeIntervalType { Auto, Number, Days }
+    public enum ChartDashStyle { NotSet, Dash }
+    public enum DateTimeIntervalType { Auto, Days }
     public enum IntervalAutoMode { FixedCount, VariableCount }
     public enum AreaAlignmentStyles { None, PlotPosition }
 
