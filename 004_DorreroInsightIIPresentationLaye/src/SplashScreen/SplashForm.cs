@@ -272,7 +272,6 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp.SplashScreen
             if (this._counterTicks >= 10)
             {
                 this._counterTicks = 0;
-                this._tickString = string.Empty;
             }
 
             this._tickString = string.Empty;
