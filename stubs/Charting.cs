@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace System.Windows.Forms.DataVisualization.Charting
@@ -133,7 +134,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
             Brush text = Brushes.Black;
             g.DrawString(area.AxisY.Title, Font, text, plot.X - 2, plot.Y - 2, new StringFormat(StringFormatFlags.DirectionRightToLeft));
-            g.DrawString(area.AxisY2.Title, Font, text, plot.Right + 2, plot.Y - 2);
+            // The secondary axis, and so its title, shows only while a series of this area is on it.
+            if (Series.Any(series => series.ChartArea == area.Name && series.YAxisType == AxisType.Secondary))
+            {
+                g.DrawString(area.AxisY2.Title, Font, text, plot.Right + 2, plot.Y - 2);
+            }
             string format = area.AxisX.LabelStyle.Format.Trim('{', '}');
             g.DrawString(DateTime.FromOADate(xMin).ToString(format), Font, text, plot.X, plot.Bottom + 2);
             string last = DateTime.FromOADate(xMax).ToString(format);
