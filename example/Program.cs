@@ -87,8 +87,7 @@ namespace Example
                     return login.IsAuthenticated ? 0 : 1;
                 case "firmware":
                     FirmwareDetailsControl details = new FirmwareDetailsControl(new FirmwareDetails { Filename = args[1], DeviceType = args[2], BuildNumber = args[3], FirmwareVersion = args[4], DateOfHeader = args[5] });
-                    Form window = new Form { Text = "Firmware Details", ClientSize = details.Size };
-                    window.Shown += delegate
+                    ShowInWindow("Firmware Details", details, delegate
                     {
                         int bitmap = Array.IndexOf(args, "--bitmap");
                         if (bitmap > 0)
@@ -101,10 +100,7 @@ namespace Example
                         {
                             details.Print();
                         }
-                    };
-                    details.Dock = DockStyle.Fill;
-                    window.Controls.Add(details);
-                    Application.Run(window);
+                    });
                     return 0;
                 default:
                     Console.Error.WriteLine(USAGE);
@@ -112,9 +108,10 @@ namespace Example
             }
         }
 
-        private static void ShowInWindow(string title, Control control)
+        private static void ShowInWindow(string title, Control control, EventHandler shown = null)
         {
             Form form = new Form { Text = title, ClientSize = control.Size };
+            form.Shown += shown;
             control.Dock = DockStyle.Fill;
             form.Controls.Add(control);
             Application.Run(form);
