@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Text;
-using Dorrero.InsightII.ConfigurationManager;
 using Dorrero.InsightII.DataClient;
-using Dorrero.InsightII.DataClient.Models;
 using Dorrero.InsightII.PresentationLayer.UIController;
 using Dorrero.InsightII.Utilities;
+using Example;
 using Xunit;
 
 namespace Tests
@@ -110,28 +109,9 @@ namespace Tests
         [Fact]
         public void ExportConfiguration_MarksUsedAndUnusedAndNamesKnownIndexes()
         {
-            ConfigDataProvider files = new ConfigDataProvider();
-            ConfigFileMetaData used = new ConfigFileMetaData { ID = 1, CalID = 3 };
-            ObjectMetaData limits = new ObjectMetaData { ID = 16 };
-            limits.IndexCollection.Add(new IndexMetaData { ID = 1, Value = B(0x5F) });
-            limits.IndexCollection.Add(new IndexMetaData { ID = 2, Value = B(0x0A, 0xFF) });
-            limits.IndexCollection.Add(new IndexMetaData { ID = 3, IsUnUsed = true, Value = B(0x01) });
-            ObjectMetaData spare = new ObjectMetaData { ID = 17, IsUnUsed = true };
-            spare.IndexCollection.Add(new IndexMetaData { ID = 1, Value = B(0x00, 0x10) });
-            used.ObjectsCollection.AddRange(new[] { limits, spare });
-            ConfigFileMetaData unused = new ConfigFileMetaData { ID = 2, CalID = 4, IsUnUsed = true };
-            ObjectMetaData alarms = new ObjectMetaData { ID = 20 };
-            alarms.IndexCollection.Add(new IndexMetaData { ID = 1, Value = B(0x7F) });
-            unused.ObjectsCollection.Add(alarms);
-            files.Files.AddRange(new[] { used, unused });
-            ActuatorObject limitsModel = new ActuatorObject { Id = 16 };
-            limitsModel.IndexCollection.Add(new ActuatorIndex { ID = 1, Name = "Open Limit", Value = "95 %" });
-            ActuatorObject alarmsModel = new ActuatorObject { Id = 20 };
-            alarmsModel.IndexCollection.Add(new ActuatorIndex { ID = 1, Name = "Alarm Mask", Value = "127" });
-            ConfigurationModel model = new ConfigurationModel(files, new DataModel(new List<ActuatorObject> { limitsModel, alarmsModel }));
             string file = Path.GetTempFileName();
 
-            ExportCSV.ExportConfiguration(model, file);
+            ExportCSV.ExportConfiguration(SampleData.Configuration(), file);
 
             Assert.Equal(new[]
             {
