@@ -179,6 +179,11 @@ namespace Tests
 
             WinForms.Get<ToolStripMenuItem>(view, "primaryYAxisToolStripMenuItem").PerformClick();
             Assert.Equal(AxisType.Primary, ChartOf(view).ChartAreas[0].CursorY.AxisType);
+
+            // A right button released outside the chart hits no area and opens no menu.
+            typeof(TraceView).GetMethod("ChartCntrlMain_MouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(view, new object[] { ChartOf(view), new MouseEventArgs(MouseButtons.Right, 1, -5, -5, 0) });
+            Assert.False(WinForms.Get<ContextMenuStrip>(view, "cntxMenuAxisSelect").Visible);
         }
 
         [Fact]

@@ -202,11 +202,13 @@ namespace Dorrero.InsightII.EventLogControls
                     Bitmap bmp = new Bitmap(12, 12);
                     Rectangle rect = new Rectangle(0, 0, 11, 11);
 
-                    Graphics g = Graphics.FromImage(bmp);
-                    g.DrawRectangle(new Pen(Brushes.Black, 1), rect);
-
-                    SolidBrush brush = new SolidBrush(_digitalPlotColors[i]);
-                    g.FillRectangle(brush, 1, 1, 10, 10);
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    using (Pen pen = new Pen(Brushes.Black, 1))
+                    using (SolidBrush brush = new SolidBrush(_digitalPlotColors[i]))
+                    {
+                        g.DrawRectangle(pen, rect);
+                        g.FillRectangle(brush, 1, 1, 10, 10);
+                    }
 
                     this.digitalImageList.Images.Add(bmp);
                 }
@@ -297,11 +299,13 @@ namespace Dorrero.InsightII.EventLogControls
                 Bitmap bmp = new Bitmap(12, 12);
                 Rectangle rect = new Rectangle(0, 0, 11, 11);
 
-                Graphics g = Graphics.FromImage(bmp);
-                g.DrawRectangle(new Pen(Brushes.Black, 1), rect);
-
-                SolidBrush brush = new SolidBrush(_digitalPlotColors[i]);
-                g.FillRectangle(brush, 1, 1, 10, 10);
+                using (Graphics g = Graphics.FromImage(bmp))
+                using (Pen pen = new Pen(Brushes.Black, 1))
+                using (SolidBrush brush = new SolidBrush(_digitalPlotColors[i]))
+                {
+                    g.DrawRectangle(pen, rect);
+                    g.FillRectangle(brush, 1, 1, 10, 10);
+                }
 
                 this.analogImageList.Images.Add(bmp);
                 this._availableAnalogTraces.Add(definedAnalogEvents[i]);
@@ -788,7 +792,8 @@ namespace Dorrero.InsightII.EventLogControls
             {
                 HitTestResult hitResult = this.chartCntrlMain.HitTest(e.X, e.Y);
 
-                if (hitResult.ChartArea.Name == this.chartCntrlMain.ChartAreas[0].Name)
+                // Outside every area (the margins, or a release outside the chart) there is no area.
+                if (hitResult.ChartArea != null && hitResult.ChartArea.Name == this.chartCntrlMain.ChartAreas[0].Name)
                 {
                     if (this.chartCntrlMain.ChartAreas[0].CursorY.AxisType == AxisType.Primary)
                     {
