@@ -117,6 +117,14 @@ namespace Tests
 
             GlobalConstants.CURRENT_USER_LOGIN_LEVEL = LoginLevel.Operator;
             Assert.Equal(0, Levels(Shown(new ActuatorLoginFormNew("SN-1"))).SelectedIndex);
+
+            // A history left unencrypted opens as empty, and the next login writes it anew.
+            File.WriteAllText(_history, "SN-1,Dorrero_Expert\r\n");
+            GlobalConstants.CURRENT_USER_LOGIN_LEVEL = LoginLevel.Dorrero_Expert;
+            form = Shown(new ActuatorLoginFormNew("SN-1"));
+            Assert.Equal("Operator", Levels(form).SelectedItem);
+            Assert.Empty(Login(form, "Engineer", "eng"));
+            Assert.Equal("Engineer", Levels(Shown(new ActuatorLoginFormNew("SN-1"))).SelectedItem);
         }
 
         [Fact]

@@ -175,9 +175,14 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                     }
                     else
                     {
+                        // The item is a user's localized name: the user's own name is the level's
+                        // description.
                         selectedLoginLevel = (LoginLevel)Enum.Parse(typeof(LoginLevel),
                                                 EnumDescConverter.GetEnumName(typeof(LoginLevel),
-                                                GetCultureSpecificString(cmbLoginLevels.SelectedItem.ToString())));
+                                                UserManagementService.Instance.Users.First(delegate(User user)
+                                                {
+                                                    return GetCultureSpecificString(user.Name) == cmbLoginLevels.SelectedItem.ToString();
+                                                }).Name));
                     }
                     if (UIControllerSingleton.Instance.LoginToActuator(selectedLoginLevel, txtPassword.Text))
                     {
@@ -185,10 +190,19 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                         LastEnteredPassword = txtPassword.Text;
                         ChosenLoginLevel = selectedLoginLevel;
                         this.DialogResult = DialogResult.OK;
-                        // Runs after DialogResult is set to OK. If writing the history throws, the
-                        // general catch below shows the login-failed message and clears the
-                        // password. The properties set above keep their values.
-                        UpdateSerialNumberAndLastLoginAcessLevel(_serialNo, selectedLoginLevel);
+                        // The login stands even when the history cannot be written; a dialog
+                        // opened without a serial number records nothing.
+                        try
+                        {
+                            if (!String.IsNullOrEmpty(_serialNo))
+                            {
+                                UpdateSerialNumberAndLastLoginAcessLevel(_serialNo, selectedLoginLevel);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            LogWriter.Write(ex);
+                        }
                     }
                     else
                     {
@@ -297,6 +311,8 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                 {
                     //remove the first entry
                     BTDeviceLoginHistoryList.Remove(BTDeviceLoginHistoryList.First().Key);
+                    // A copy, so that the new entry does not take the freed first place.
+                    BTDeviceLoginHistoryList = new Dictionary<String, String>(BTDeviceLoginHistoryList);
 
                     //Add new entry to the last.
                     BTDeviceLoginHistoryList.Add(serialNumber, lastLoginLevel.ToString());
@@ -390,13 +406,14 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
 
                 // Open the file to descrypt. 
                 byte[] contentBuffer = null;
+                int contentLength = 0;
                 using (FileStream readingStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
                     CryptoStream csRead = new CryptoStream(readingStream, decryptor, CryptoStreamMode.Read);
                     // The buffer is sized to the ciphertext length, which is never smaller than
-                    // the plaintext because of padding. Any unused tail stays zero.
+                    // the plaintext because of padding. Only the bytes read are written back.
                     contentBuffer = new byte[readingStream.Length];
-                    csRead.Read(contentBuffer, 0, (int)readingStream.Length);
+                    contentLength = csRead.Read(contentBuffer, 0, (int)readingStream.Length);
                     readingStream.Close();
                     csRead.Close();
                 }
@@ -406,7 +423,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                 UTF8Encoding enc = new UTF8Encoding();
                 File.Delete(filePath);
 
-                File.WriteAllText(filePath, enc.GetString(contentBuffer));
+                File.WriteAllText(filePath, enc.GetString(contentBuffer, 0, contentLength));
             }
             catch (CryptographicException cryptoEx)
             {
@@ -423,8 +440,9 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
         }
 
         /// <summary>
-        /// Returns serial-to-level pairs, or an empty dictionary when the file does not exist. The
-        /// file is plaintext on disk only between DecryptFile and EncryptFile.
+        /// Returns serial-to-level pairs, or an empty dictionary when the file does not exist or
+        /// cannot be decrypted. The file is plaintext on disk only between DecryptFile and
+        /// EncryptFile.
         /// </summary>
         private Dictionary<String, String> ReadBTDeviceLoginHistoryFile()
         {
@@ -436,8 +454,17 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                 "BTDeviceLogin.bin";
             if (System.IO.File.Exists(btDeviceLoginHistoryFilePath))
             {
-                //Decrypt file.
-                DecryptFile(btDeviceLoginHistoryFilePath);
+                //Decrypt file. A history that cannot be decrypted counts as empty; the next login
+                //writes it anew.
+                try
+                {
+                    DecryptFile(btDeviceLoginHistoryFilePath);
+                }
+                catch (FileDecryptionFailedException ex)
+                {
+                    LogWriter.Write(ex);
+                    return BTDeviceLoginHistoryList;
+                }
 
                 //Read file.
                 String[] BTDeviceLoginHistoryReader = File.ReadAllLines(btDeviceLoginHistoryFilePath);
