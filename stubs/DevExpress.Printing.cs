@@ -17,7 +17,7 @@ namespace DevExpress.XtraPrinting
     /// <summary>
     /// Holds the page that a link created.
     /// </summary>
-    public class PrintingSystem
+    public class PrintingSystem : IDisposable
     {
         public bool FitToPage { get; private set; }
         public Bitmap Page { get; set; }
@@ -34,12 +34,20 @@ namespace DevExpress.XtraPrinting
         {
             Page.Save(stream, format);
         }
+
+        public void Dispose()
+        {
+            if (Page != null)
+            {
+                Page.Dispose();
+            }
+        }
     }
 
     /// <summary>
     /// Prints a control on one page of PaperName (A3, A4, A5, Letter or Legal), 100 pixels an inch.
     /// </summary>
-    public class PrintableComponentLink
+    public class PrintableComponentLink : IDisposable
     {
         private const int Margin = 50;
 
@@ -66,6 +74,11 @@ namespace DevExpress.XtraPrinting
                 g.DrawImage(picture, Margin, Margin, picture.Width * scale, picture.Height * scale);
             }
             PrintingSystem.Page = page;
+        }
+
+        public void Dispose()
+        {
+            // The page belongs to the printing system, which disposes it.
         }
 
         private static Size PaperSize(string paperName)

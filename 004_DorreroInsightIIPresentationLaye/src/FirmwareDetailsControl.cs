@@ -106,11 +106,15 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
 
             MemoryStream memoryStream = new MemoryStream();
             printableComponentLink.PrintingSystem.ExportToImage(memoryStream, ImageFormat.Jpeg);
+            // The bitmap is read from the start of the image just written.
+            memoryStream.Position = 0;
 
             // GDI+ requires the source stream to stay open for the bitmap's lifetime, so
             // memoryStream must not be closed while the result is in use.
             result = new Bitmap(memoryStream);
 
+            printableComponentLink.Dispose();
+            printingSystem.Dispose();
             return result;
         }
     }
