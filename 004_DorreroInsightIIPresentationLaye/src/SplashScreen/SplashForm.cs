@@ -141,9 +141,9 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp.SplashScreen
             // Make the form close in the desired transparency mode.
             if (this.InvokeRequired)
             {   
-                // When called from another thread, only HideSplash is marshalled, so the ticker
-                // and z-order timers are stopped only on a call made on the form's own thread.
-                Delegate CloseSplash = (Delegate)new CloseSplash(HideSplash);
+                // When called from another thread, the call is marshalled to the form's own
+                // thread, which stops the ticker and z-order timers and hides the splash.
+                Delegate CloseSplash = (Delegate)new CloseSplash(CloseSplashScreen);
                 this.Invoke(CloseSplash);   
             }
             else
