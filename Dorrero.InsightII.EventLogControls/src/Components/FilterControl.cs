@@ -31,15 +31,14 @@ namespace Dorrero.InsightII.EventLogControls.Components
 
     private void FilterListBox_ItemCheck(Object sender, ItemCheckEventArgs e)
     {
-      bool Check = e.NewValue == CheckState.Checked ? true : false;
-      if(Check) 
+      if(e.NewValue == CheckState.Checked) 
       {  
         if(!btnClearFilter.Enabled) 
         {
-          btnClearFilter.Enabled = true;;
+          btnClearFilter.Enabled = true;
         } 
       } 
-      else if((filterListBox.CheckedItems.Count == 1) && (int)e.NewValue == 0) 
+      else if((filterListBox.CheckedItems.Count == 1) && e.NewValue == CheckState.Unchecked) 
       {
         // ItemCheck fires before CheckedItems changes, so a count of 1 means the last checked item
         // is being unchecked.
