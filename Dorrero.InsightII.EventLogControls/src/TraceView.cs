@@ -31,44 +31,44 @@ namespace Dorrero.InsightII.EventLogControls
         /// </summary>
         static TraceView()
         {
-            _digitalPlotColors = new Dictionary<int, Color>();
-            _digitalPlotColors[0] = Color.Gold;
-            _digitalPlotColors[1] = Color.DarkRed;
-            _digitalPlotColors[2] = Color.Aqua;
-            _digitalPlotColors[3] = Color.Blue;
-            _digitalPlotColors[4] = Color.BlueViolet;
-            _digitalPlotColors[5] = Color.HotPink;
-            _digitalPlotColors[6] = Color.GreenYellow;
-            _digitalPlotColors[7] = Color.Green;
-            _digitalPlotColors[8] = Color.Silver;
-            _digitalPlotColors[9] = Color.Cyan;
-            _digitalPlotColors[10] = Color.DarkGray;
-            _digitalPlotColors[11] = Color.DarkOrange;
-            _digitalPlotColors[12] = Color.AntiqueWhite;
-            _digitalPlotColors[13] = Color.DarkViolet;
-            _digitalPlotColors[14] = Color.DeepSkyBlue;
-            _digitalPlotColors[15] = Color.AliceBlue;
-            _digitalPlotColors[16] = Color.Brown;
-            _digitalPlotColors[17] = Color.Beige;
-            _digitalPlotColors[18] = Color.Azure;
-            _digitalPlotColors[19] = Color.Lavender;
-            _digitalPlotColors[20] = Color.LightGoldenrodYellow;
-            _digitalPlotColors[21] = Color.Lime;
-            _digitalPlotColors[22] = Color.LimeGreen;
-            _digitalPlotColors[23] = Color.Maroon;
-            _digitalPlotColors[24] = Color.Olive;
-            _digitalPlotColors[25] = Color.Orange;
-            _digitalPlotColors[26] = Color.Chocolate;
-            _digitalPlotColors[27] = Color.RoyalBlue;
-            _digitalPlotColors[28] = Color.Teal;
-            _digitalPlotColors[29] = Color.WhiteSmoke;
-            _digitalPlotColors[30] = Color.Yellow;
-            _digitalPlotColors[31] = Color.SeaGreen;
+            _plotColors = new Dictionary<int, Color>();
+            _plotColors[0] = Color.Gold;
+            _plotColors[1] = Color.DarkRed;
+            _plotColors[2] = Color.Aqua;
+            _plotColors[3] = Color.Blue;
+            _plotColors[4] = Color.BlueViolet;
+            _plotColors[5] = Color.HotPink;
+            _plotColors[6] = Color.GreenYellow;
+            _plotColors[7] = Color.Green;
+            _plotColors[8] = Color.Silver;
+            _plotColors[9] = Color.Cyan;
+            _plotColors[10] = Color.DarkGray;
+            _plotColors[11] = Color.DarkOrange;
+            _plotColors[12] = Color.AntiqueWhite;
+            _plotColors[13] = Color.DarkViolet;
+            _plotColors[14] = Color.DeepSkyBlue;
+            _plotColors[15] = Color.AliceBlue;
+            _plotColors[16] = Color.Brown;
+            _plotColors[17] = Color.Beige;
+            _plotColors[18] = Color.Azure;
+            _plotColors[19] = Color.Lavender;
+            _plotColors[20] = Color.LightGoldenrodYellow;
+            _plotColors[21] = Color.Lime;
+            _plotColors[22] = Color.LimeGreen;
+            _plotColors[23] = Color.Maroon;
+            _plotColors[24] = Color.Olive;
+            _plotColors[25] = Color.Orange;
+            _plotColors[26] = Color.Chocolate;
+            _plotColors[27] = Color.RoyalBlue;
+            _plotColors[28] = Color.Teal;
+            _plotColors[29] = Color.WhiteSmoke;
+            _plotColors[30] = Color.Yellow;
+            _plotColors[31] = Color.SeaGreen;
         }
 
         #region - Fields from IEventLogView -
 
-        private DateTime _inCorrecttimeStamp;
+        private DateTime _incorrectTimeStamp;
         private DateTime _lastTimeStamp;
         private DateTime _firstTimeStamp;
 
@@ -78,16 +78,14 @@ namespace Dorrero.InsightII.EventLogControls
         /// The order matters. The cursor series and the trace series must exist before UpdateView
         /// plots into them, and UpdateView must fill the value lists before any trace is checked.
         /// </summary>
-        public TraceView(IEventLogViewController controller, DateTime IncorrectTimeStamp, DateTime lastTimeStamp, DateTime firstTimeStamp)
+        public TraceView(IEventLogViewController controller, DateTime incorrectTimeStamp, DateTime lastTimeStamp, DateTime firstTimeStamp)
         {
             InitializeComponent();
-            this._inCorrecttimeStamp = IncorrectTimeStamp;
+            this._incorrectTimeStamp = incorrectTimeStamp;
             this._lastTimeStamp = lastTimeStamp;
             this._firstTimeStamp = firstTimeStamp;
 
             this._controller = controller;
-
-            int Width = 0;
 
             // A width of -1 sizes the column to its content. Once the items are added below, that
             // width is read back and doubled.
@@ -131,18 +129,15 @@ namespace Dorrero.InsightII.EventLogControls
             // exist.
             chkListAnalogTraces.Items[0].Checked = true;
 
-            Width = 2 * chkListAnalogTraces.Columns[0].Width;
-            chkListAnalogTraces.Columns[0].Width = Width;
-
-            Width = 2 * cloneChkListAnalogTraces.Columns[0].Width;
-            cloneChkListAnalogTraces.Columns[0].Width = Width;
+            chkListAnalogTraces.Columns[0].Width = 2 * chkListAnalogTraces.Columns[0].Width;
+            cloneChkListAnalogTraces.Columns[0].Width = 2 * cloneChkListAnalogTraces.Columns[0].Width;
         }
 
         // these list contain the entire list of ANALOG / DIGITAL TRACE SERIES
         private List<AnalogEvent> _availableAnalogTraces = new List<AnalogEvent>();
         private Dictionary<string, DigitalEvent> _availableDigitalTraces = new Dictionary<string, DigitalEvent>();
 
-        private static Dictionary<int, Color> _digitalPlotColors;
+        private static Dictionary<int, Color> _plotColors;
         private Dictionary<int, DigitalEvent> _digitalPlots = new Dictionary<int, DigitalEvent>(); //// KEY : rowId , Value : Selected traces from available DIGITAL Traces
         private Dictionary<int, AnalogEvent> _analogPlots = new Dictionary<int, AnalogEvent>();    //// KEY : rowId , Value : Selected traces from available ANALOG Traces
 
@@ -152,7 +147,7 @@ namespace Dorrero.InsightII.EventLogControls
         private Dictionary<int, Series> _analogDataSeriesMap = new Dictionary<int, Series>();
         
         // the graph values will be read from these collections
-        private int OFFSET_AROUND_MID = 2;
+        private int _offsetAroundMid = 2;
         /// <summary>
         /// Keyed by field ID, then bit position. Each list holds one 0/1 value per entry in the
         /// current window, aligned by position with _xAxisCoordinateList.
@@ -183,7 +178,7 @@ namespace Dorrero.InsightII.EventLogControls
 
         /// <summary>
         /// Builds swatches, value lists and two series per defined digital event, then fills the
-        /// eight grid rows. The loop at the end reads tempStorage[0..7] and
+        /// eight grid rows. The loop at the end reads digitalTraceNames[0..7] and
         /// digitalImageList.Images[0..7], so at least eight digital events must be defined.
         /// </summary>
         private void SetDigitalTraces()
@@ -192,7 +187,7 @@ namespace Dorrero.InsightII.EventLogControls
             // The row loop below addresses rows 0–7, so the grid must hold eight rows after this
             // call.
             this.dataGridView1.Rows.Add(7);
-            List<string> tempStorage = new List<string>();
+            List<string> digitalTraceNames = new List<string>();
             for (int i = 0; i < definedDigitalEvents.Count; i++)
             {
                 // Only the eight rows get colour swatches. Further events can still be picked from
@@ -204,7 +199,7 @@ namespace Dorrero.InsightII.EventLogControls
 
                     using (Graphics g = Graphics.FromImage(bmp))
                     using (Pen pen = new Pen(Brushes.Black, 1))
-                    using (SolidBrush brush = new SolidBrush(_digitalPlotColors[i]))
+                    using (SolidBrush brush = new SolidBrush(_plotColors[i]))
                     {
                         g.DrawRectangle(pen, rect);
                         g.FillRectangle(brush, 1, 1, 10, 10);
@@ -216,7 +211,7 @@ namespace Dorrero.InsightII.EventLogControls
                 // Keyed by DisplayName, so two events with the same display name make Add throw
                 // ArgumentException.
                 this._availableDigitalTraces.Add(definedDigitalEvents[i].DisplayName, definedDigitalEvents[i]);
-                tempStorage.Add(definedDigitalEvents[i].DisplayName);
+                digitalTraceNames.Add(definedDigitalEvents[i].DisplayName);
                 if (!this._mapEventSnapShotBitValueCollection.ContainsKey(definedDigitalEvents[i].FieldID))
                 {
                     this._mapEventSnapShotBitValueCollection.Add(definedDigitalEvents[i].FieldID, new Dictionary<int, List<int>>());
@@ -227,7 +222,6 @@ namespace Dorrero.InsightII.EventLogControls
             }
 
             ChartArea digitalChartArea = this.chartCntrlMain.ChartAreas[1];
-            int rowCounter = 0;
             foreach (KeyValuePair<string, DigitalEvent> kvp in _availableDigitalTraces)
             {
                 DigitalEvent eventEntry = kvp.Value;
@@ -254,8 +248,6 @@ namespace Dorrero.InsightII.EventLogControls
                 dataSeriesLowerLevel.MarkerStyle = MarkerStyle.None;
                 dataSeriesLowerLevel.BorderDashStyle = ChartDashStyle.Dash;
                 this._digitalLowerLevelSeriesMap[kvp.Value.DisplayName] = dataSeriesLowerLevel;
-
-                rowCounter++;
             }
 
             // Detached while cells are filled in code, so these assignments do not reach the
@@ -263,23 +255,21 @@ namespace Dorrero.InsightII.EventLogControls
             this.dataGridView1.CellValueChanged -= new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
             for (int i = 0; i < 8; i++)
             {
-                ((DataGridViewImageCell)this.dataGridView1.Rows[i].Cells[0]).Value = this.digitalImageList.Images[i];
-                ((DataGridViewComboBoxCell)this.dataGridView1.Rows[i].Cells[1]).DataSource = tempStorage;
-                ((DataGridViewComboBoxCell)this.dataGridView1.Rows[i].Cells[1]).Value = tempStorage[i];
-                ((DataGridViewComboBoxCell)this.dataGridView1.Rows[i].Cells[1]).ToolTipText = tempStorage[i];
+                this.dataGridView1.Rows[i].Cells[0].Value = this.digitalImageList.Images[i];
+                ((DataGridViewComboBoxCell)this.dataGridView1.Rows[i].Cells[1]).DataSource = digitalTraceNames;
+                this.dataGridView1.Rows[i].Cells[1].Value = digitalTraceNames[i];
+                this.dataGridView1.Rows[i].Cells[1].ToolTipText = digitalTraceNames[i];
                 if (this._digitalDataSeriesMap.Count > 0 && this._digitalLowerLevelSeriesMap.Count > 0)
                 {
-                    this._digitalPlots[i] = this._availableDigitalTraces[tempStorage[i]];
+                    this._digitalPlots[i] = this._availableDigitalTraces[digitalTraceNames[i]];
                     // Colour follows the row, not the event, so swapping a row's event keeps the
                     // row colour.
-                    this._digitalDataSeriesMap[tempStorage[i]].Color = _digitalPlotColors[i];
-                    Series data = this._digitalDataSeriesMap[tempStorage[i]];
+                    this._digitalDataSeriesMap[digitalTraceNames[i]].Color = _plotColors[i];
                     // Series are renamed to the row index, and the row index plus "_Lower". The
                     // EndsWith lookups in UpdateDigitalTracePoints depend on this naming.
-                    data.Name = i.ToString();
-                    this._digitalLowerLevelSeriesMap[tempStorage[i]].Color = _digitalPlotColors[i];
-                    Series dataLower = this._digitalLowerLevelSeriesMap[tempStorage[i]];
-                    dataLower.Name = i.ToString() + "_Lower";
+                    this._digitalDataSeriesMap[digitalTraceNames[i]].Name = i.ToString();
+                    this._digitalLowerLevelSeriesMap[digitalTraceNames[i]].Color = _plotColors[i];
+                    this._digitalLowerLevelSeriesMap[digitalTraceNames[i]].Name = i.ToString() + "_Lower";
                 }
             }
             this.dataGridView1.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView1_CellValueChanged);
@@ -301,7 +291,7 @@ namespace Dorrero.InsightII.EventLogControls
 
                 using (Graphics g = Graphics.FromImage(bmp))
                 using (Pen pen = new Pen(Brushes.Black, 1))
-                using (SolidBrush brush = new SolidBrush(_digitalPlotColors[i]))
+                using (SolidBrush brush = new SolidBrush(_plotColors[i]))
                 {
                     g.DrawRectangle(pen, rect);
                     g.FillRectangle(brush, 1, 1, 10, 10);
@@ -326,7 +316,7 @@ namespace Dorrero.InsightII.EventLogControls
                 Series dataSeries = new Series();
                 dataSeries.XValueType = ChartValueType.DateTime;
                 dataSeries.ToolTip = "X: #VALX{HH:mm:ss.fff} Y: #VALY\n" + _availableAnalogTraces[i].DisplayName;
-                dataSeries.Color = _digitalPlotColors[i];
+                dataSeries.Color = _plotColors[i];
                 dataSeries.ChartArea = chartArea.Name;
                 dataSeries.IsVisibleInLegend = false;
                 dataSeries.ChartType = SeriesChartType.Line;
@@ -477,7 +467,7 @@ namespace Dorrero.InsightII.EventLogControls
         private void AddVerticalStripLine()
         {
             double firstPoint = this._firstTimeStamp.ToOADate();
-            double secondPoint = this._inCorrecttimeStamp.ToOADate();
+            double secondPoint = this._incorrectTimeStamp.ToOADate();
             double thirdPoint = this._lastTimeStamp.ToOADate();
 
             // A strip is drawn only when the incorrect timestamp lies strictly between the first
@@ -548,7 +538,7 @@ namespace Dorrero.InsightII.EventLogControls
             foreach (KeyValuePair<int, DigitalEvent> kvp in this._digitalPlots)
             {
                 Series dataSeries = this._digitalDataSeriesMap[kvp.Value.DisplayName];
-                dataSeries.Color = _digitalPlotColors[kvp.Key];
+                dataSeries.Color = _plotColors[kvp.Key];
                 dataSeries.Points.Clear();
 
                 List<int> inputValues = this._mapEventSnapShotBitValueCollection[kvp.Value.FieldID][kvp.Value.BitPosition];
@@ -623,12 +613,12 @@ namespace Dorrero.InsightII.EventLogControls
             // One unit of padding above and below the outermost levels keeps the top and bottom
             // rows off the plot edges.
             int lowerYAxis = minValue - 1;
-            int heigherYAxis = maxValue + 1;
+            int higherYAxis = maxValue + 1;
             this.chartCntrlMain.ChartAreas[1].AxisY.Minimum = lowerYAxis;
-            this.chartCntrlMain.ChartAreas[1].AxisY.Maximum = heigherYAxis;
+            this.chartCntrlMain.ChartAreas[1].AxisY.Maximum = higherYAxis;
 
             if (_chartAreaMedian.HasValue)
-                _cursorDigital.Points.DataBindXY(new DateTime[] { _chartAreaMedian.Value, _chartAreaMedian.Value }, new IEnumerable[] { new int[] { lowerYAxis, heigherYAxis } });
+                _cursorDigital.Points.DataBindXY(new DateTime[] { _chartAreaMedian.Value, _chartAreaMedian.Value }, new IEnumerable[] { new int[] { lowerYAxis, higherYAxis } });
         }
 
         /// <summary>
@@ -662,7 +652,7 @@ namespace Dorrero.InsightII.EventLogControls
             foreach (KeyValuePair<int, DigitalEvent> kvp in this._digitalPlots)
             {
                 Series dataSeries = this._digitalDataSeriesMap[kvp.Value.DisplayName];
-                dataSeries.Color = _digitalPlotColors[kvp.Key];
+                dataSeries.Color = _plotColors[kvp.Key];
                 dataSeries.Points.Clear();
 
                 List<int> inputValues = this._mapEventSnapShotBitValueCollection[kvp.Value.FieldID][kvp.Value.BitPosition];
@@ -732,12 +722,12 @@ namespace Dorrero.InsightII.EventLogControls
             }
 
             int lowerYAxis = minValue - 1;
-            int heigherYAxis = maxValue + 1;
+            int higherYAxis = maxValue + 1;
             this.chartCntrlMain.ChartAreas[1].AxisY.Minimum = lowerYAxis;
-            this.chartCntrlMain.ChartAreas[1].AxisY.Maximum = heigherYAxis;
+            this.chartCntrlMain.ChartAreas[1].AxisY.Maximum = higherYAxis;
 
             if (_chartAreaMedian.HasValue)
-                _cursorDigital.Points.DataBindXY(new DateTime[] { _chartAreaMedian.Value, _chartAreaMedian.Value }, new IEnumerable[] { new int[] { lowerYAxis, heigherYAxis } });
+                _cursorDigital.Points.DataBindXY(new DateTime[] { _chartAreaMedian.Value, _chartAreaMedian.Value }, new IEnumerable[] { new int[] { lowerYAxis, higherYAxis } });
         }
 
         /// <summary>
@@ -835,7 +825,7 @@ namespace Dorrero.InsightII.EventLogControls
             else
             {
                 this.chkListAnalogTraces.ItemChecked -= new ItemCheckedEventHandler(chkListAnalogTraces_ItemChecked);
-                this.chkListAnalogTraces.Items[e.Item.Index].Checked = e.Item.Checked ? true : false;
+                this.chkListAnalogTraces.Items[e.Item.Index].Checked = e.Item.Checked;
                 this.chkListAnalogTraces.ItemChecked += new ItemCheckedEventHandler(chkListAnalogTraces_ItemChecked);
             }
 
@@ -881,7 +871,7 @@ namespace Dorrero.InsightII.EventLogControls
         /// </summary>
         private void ZoomTrackBar_EditValueChanged(object sender, EventArgs e)
         {
-            this.OFFSET_AROUND_MID = this.ztrackZoom.Value;
+            this._offsetAroundMid = this.ztrackZoom.Value;
             this.UpdateView(true);
         }
 
@@ -891,7 +881,7 @@ namespace Dorrero.InsightII.EventLogControls
 
         /// <summary>
         /// the current cursor position not available in chart cursor,
-        /// the graph will display the current cursor index from  -/+ OFFSET_AROUND_MID
+        /// the graph will display the current cursor index from  -/+ _offsetAroundMid
         /// an event is fired by an Controller to update this Timetrace view.
         /// </summary>
         public void UpdateView(bool updateToNextEntry)
@@ -900,26 +890,26 @@ namespace Dorrero.InsightII.EventLogControls
             int startIndex = 0;
             int lastIndex = 0;
             bool hasMedianPoint = false;
-            DateTime MedianPoint = DateTime.MinValue;
+            DateTime medianPoint = DateTime.MinValue;
             // At either end the window is one-sided and no cursor is set. Example: with offset 2,
             // max 20 and current 0, entries 0–2 are shown. With current 20, entries 18–20 are
             // shown.
             if (_controller.CurrentZeroBasedIndex == 0)
             {
                 startIndex = 0;
-                lastIndex = Math.Min(OFFSET_AROUND_MID, _controller.MaxZeroBasedIndex);
+                lastIndex = Math.Min(_offsetAroundMid, _controller.MaxZeroBasedIndex);
             }
             else if (_controller.CurrentZeroBasedIndex == _controller.MaxZeroBasedIndex)
             {
                 lastIndex = _controller.MaxZeroBasedIndex; 
-                startIndex = lastIndex - Math.Min(OFFSET_AROUND_MID, _controller.MaxZeroBasedIndex);
+                startIndex = lastIndex - Math.Min(_offsetAroundMid, _controller.MaxZeroBasedIndex);
             }
             else
             {
                 // Clamped at both ends. Example: offset 2, max 20, current 1 gives entries 0–3.
                 // Current 5 gives entries 3–7.
-                startIndex = _controller.CurrentZeroBasedIndex - Math.Min(OFFSET_AROUND_MID, _controller.CurrentZeroBasedIndex);
-                lastIndex = _controller.CurrentZeroBasedIndex + Math.Min(OFFSET_AROUND_MID, Math.Abs(_controller.MaxZeroBasedIndex - _controller.CurrentZeroBasedIndex));
+                startIndex = _controller.CurrentZeroBasedIndex - Math.Min(_offsetAroundMid, _controller.CurrentZeroBasedIndex);
+                lastIndex = _controller.CurrentZeroBasedIndex + Math.Min(_offsetAroundMid, Math.Abs(_controller.MaxZeroBasedIndex - _controller.CurrentZeroBasedIndex));
                 hasMedianPoint = true;
             }
 
@@ -934,7 +924,7 @@ namespace Dorrero.InsightII.EventLogControls
                 if (i == _controller.CurrentZeroBasedIndex)
                 {
                     if (hasMedianPoint)
-                        MedianPoint = eventEntry.TimeStamp;
+                        medianPoint = eventEntry.TimeStamp;
                 }
             }
 
@@ -974,7 +964,7 @@ namespace Dorrero.InsightII.EventLogControls
                     totalCount++;
                     // Indexes the collection directly, so every defined bit must already have a
                     // list from SetDigitalTraces.
-                    this._mapEventSnapShotBitValueCollection[(int)ev.FieldID][ev.ZeroBasedBitPosition].Add(Convert.ToInt32(ev.BitStatus));
+                    this._mapEventSnapShotBitValueCollection[ev.FieldID][ev.ZeroBasedBitPosition].Add(Convert.ToInt32(ev.BitStatus));
                 }
                 this._mapEventSnapShotAnalogFieldValueCollection[0].Add(singleEventEntry.AnalogField1);
 
@@ -992,7 +982,7 @@ namespace Dorrero.InsightII.EventLogControls
             }
 
             if (hasMedianPoint)
-                _chartAreaMedian = MedianPoint;
+                _chartAreaMedian = medianPoint;
             
             // Analog is plotted before digital. Both read the freshly filled lists and
             // _chartAreaMedian.
@@ -1012,12 +1002,10 @@ namespace Dorrero.InsightII.EventLogControls
             this.cloneChkListAnalogTraces.Items.Clear();
             ListView.CheckedListViewItemCollection checkItems = this.chkListAnalogTraces.CheckedItems;
             this.cloneChkListAnalogTraces.SmallImageList = this.analogImageList;
-            foreach (object o in checkItems)
+            foreach (ListViewItem checkedItem in checkItems)
             {
-                string itemText = (o as ListViewItem).Text;
-                int itemIndex = (o as ListViewItem).Index;
-                ListViewItem item = new ListViewItem(itemText);
-                item.ImageIndex = itemIndex;
+                ListViewItem item = new ListViewItem(checkedItem.Text);
+                item.ImageIndex = checkedItem.Index;
                 this.cloneChkListAnalogTraces.Items.Add(item);
             }
             size = this.chkListAnalogTraces.Size;
