@@ -69,7 +69,7 @@ namespace Tests
 
         private static void Record(ActuatorLoginFormNew form, string serial, LoginLevel level)
         {
-            typeof(ActuatorLoginFormNew).GetMethod("UpdateSerialNumberAndLastLoginAcessLevel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { serial, level });
+            typeof(ActuatorLoginFormNew).GetMethod("UpdateSerialNumberAndLastLoginAccessLevel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { serial, level });
         }
 
         [Fact]

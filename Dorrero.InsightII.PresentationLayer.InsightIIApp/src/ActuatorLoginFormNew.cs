@@ -28,10 +28,9 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
             // Product_Engineer and Dorrero_Expert share one localized engineer entry. Any other
             // level is shown under its own localized name. The list then holds exactly one item,
             // which is selected.
-            if (desiredLoginLevel == LoginLevel.Product_Engineer | desiredLoginLevel == LoginLevel.Dorrero_Expert)
+            if (desiredLoginLevel == LoginLevel.Product_Engineer || desiredLoginLevel == LoginLevel.Dorrero_Expert)
             {
-                String engineer = GetCultureSpecificString(GlobalConstants.ENGINEER);
-                cmbLoginLevels.Items.Add(engineer);
+                cmbLoginLevels.Items.Add(GetCultureSpecificString(GlobalConstants.ENGINEER));
             }
             else
             {
@@ -60,7 +59,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
 
             this._serialNo = serialNo;
 
-            String _engineerStr = String.Empty;
+            String levelText = String.Empty;
 
             for (int i = 0; i < UserManagementService.Instance.Users.Count; i++)
             {
@@ -76,32 +75,32 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                     if (UserManagementService.Instance.Users[i].Name == EnumDescConverter.GetEnumDescription(LoginLevel.Product_Engineer)
                         || UserManagementService.Instance.Users[i].Name == EnumDescConverter.GetEnumDescription(LoginLevel.Dorrero_Expert))
                     {
-                        _engineerStr = GetCultureSpecificString(GlobalConstants.ENGINEER);
+                        levelText = GetCultureSpecificString(GlobalConstants.ENGINEER);
 
-                        if (!cmbLoginLevels.Items.Contains(_engineerStr))
-                            cmbLoginLevels.Items.Add(_engineerStr);
+                        if (!cmbLoginLevels.Items.Contains(levelText))
+                            cmbLoginLevels.Items.Add(levelText);
                     }
                     else
                     {
-                        _engineerStr = GetCultureSpecificString(UserManagementService.
+                        levelText = GetCultureSpecificString(UserManagementService.
                                                         Instance.Users[i].Name);
-                        cmbLoginLevels.Items.Add(_engineerStr);
+                        cmbLoginLevels.Items.Add(levelText);
                     }
                 }
             }
 
             //Read and decrypt file to dictionary.
-            Dictionary<String, String> loginHistoryFileReader = ReadBTDeviceLoginHistoryFile();
+            Dictionary<String, String> loginHistory = ReadBTDeviceLoginHistoryFile();
 
-            // The history stores enum names (see UpdateSerialNumberAndLastLoginAcessLevel). They
+            // The history stores enum names (see UpdateSerialNumberAndLastLoginAccessLevel). They
             // are mapped back to the localized combo text before matching, and both engineer
             // levels map to the shared engineer entry.
-            if (loginHistoryFileReader.Count > 0 && loginHistoryFileReader.ContainsKey(serialNo))
+            if (loginHistory.Count > 0 && loginHistory.ContainsKey(serialNo))
             {
-                String levelStr = loginHistoryFileReader[serialNo];
+                String levelStr = loginHistory[serialNo];
                 if (levelStr == LoginLevel.Dorrero_Expert.ToString() || levelStr == LoginLevel.Product_Engineer.ToString())
                 {
-                    levelStr = _engineerStr = GetCultureSpecificString(GlobalConstants.ENGINEER);
+                    levelStr = GetCultureSpecificString(GlobalConstants.ENGINEER);
                 }
                 else
                 {
@@ -133,8 +132,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
         private static String GetCultureSpecificString(String key)
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ActuatorLoginFormNew));
-            String str = resources.GetString(key);
-            return str;
+            return resources.GetString(key);
         }
 
         #region Public methods and properties
@@ -196,7 +194,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                         {
                             if (!String.IsNullOrEmpty(_serialNo))
                             {
-                                UpdateSerialNumberAndLastLoginAcessLevel(_serialNo, selectedLoginLevel);
+                                UpdateSerialNumberAndLastLoginAccessLevel(_serialNo, selectedLoginLevel);
                             }
                         }
                         catch (Exception ex)
@@ -277,10 +275,10 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
         /// GlobalConstants.MaxHistoryDevice entries. The file is rewritten as plain
         /// "serial,LevelName" lines and then encrypted in place by EncryptFile.
         /// </summary>
-        private void UpdateSerialNumberAndLastLoginAcessLevel
+        private void UpdateSerialNumberAndLastLoginAccessLevel
             (String serialNumber, LoginLevel lastLoginLevel)
         {
-            Dictionary<String, String> BTDeviceLoginHistoryList = null;
+            Dictionary<String, String> loginHistory = null;
             
             string userDataDirectory = GlobalConstants.GetFileCreationDirectory("UserData");
             string btDeviceLoginHistoryFilePath 
@@ -288,47 +286,47 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                 + "BTDeviceLogin.bin";
 
             //Read and decrypt file to dictionary.
-            BTDeviceLoginHistoryList = ReadBTDeviceLoginHistoryFile();
+            loginHistory = ReadBTDeviceLoginHistoryFile();
 
-            StringBuilder BTDeviceLoginHistory = new StringBuilder();
+            StringBuilder loginHistoryText = new StringBuilder();
 
-            if (BTDeviceLoginHistoryList == null)
+            if (loginHistory == null)
             {
-                BTDeviceLoginHistoryList = new Dictionary<String, String>();
+                loginHistory = new Dictionary<String, String>();
             }
 
             // A serial number that is already known keeps its entry, and only its level changes.
-            if (BTDeviceLoginHistoryList.ContainsKey(serialNumber))
+            if (loginHistory.ContainsKey(serialNumber))
             {
-                BTDeviceLoginHistoryList[serialNumber] = lastLoginLevel.ToString();
+                loginHistory[serialNumber] = lastLoginLevel.ToString();
             }
             else
             {
                 // When the history is full, the entry enumerated first is dropped. For example,
                 // with a limit of 3 and three stored serials, a new serial removes one entry and
                 // the count stays at 3.
-                if (BTDeviceLoginHistoryList.Count >= GlobalConstants.MaxHistoryDevice)
+                if (loginHistory.Count >= GlobalConstants.MaxHistoryDevice)
                 {
                     //remove the first entry
-                    BTDeviceLoginHistoryList.Remove(BTDeviceLoginHistoryList.First().Key);
+                    loginHistory.Remove(loginHistory.First().Key);
                     // A copy, so that the new entry does not take the freed first place.
-                    BTDeviceLoginHistoryList = new Dictionary<String, String>(BTDeviceLoginHistoryList);
+                    loginHistory = new Dictionary<String, String>(loginHistory);
 
                     //Add new entry to the last.
-                    BTDeviceLoginHistoryList.Add(serialNumber, lastLoginLevel.ToString());
+                    loginHistory.Add(serialNumber, lastLoginLevel.ToString());
                     
                 }
                 else
                 {
-                    BTDeviceLoginHistoryList.Add(serialNumber, lastLoginLevel.ToString());
+                    loginHistory.Add(serialNumber, lastLoginLevel.ToString());
                 }
             }
 
             //Write to file.
-            foreach (KeyValuePair<string, string> pair in BTDeviceLoginHistoryList)
+            foreach (KeyValuePair<string, string> pair in loginHistory)
             {
                 //writing dictionary elements to string builder.
-                BTDeviceLoginHistory.AppendLine(string.Format("{0},{1}", pair.Key, pair.Value));
+                loginHistoryText.AppendLine(string.Format("{0},{1}", pair.Key, pair.Value));
             }
 
             // Replaces the encrypted file with the plaintext lines, which EncryptFile then
@@ -337,7 +335,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
             {
                 File.Delete(btDeviceLoginHistoryFilePath);
             }
-            File.WriteAllText(btDeviceLoginHistoryFilePath, BTDeviceLoginHistory.ToString());
+            File.WriteAllText(btDeviceLoginHistoryFilePath, loginHistoryText.ToString());
 
             //Encrypt the file.
             EncryptFile(btDeviceLoginHistoryFilePath);
@@ -446,7 +444,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
         /// </summary>
         private Dictionary<String, String> ReadBTDeviceLoginHistoryFile()
         {
-            Dictionary<String, String> BTDeviceLoginHistoryList = new Dictionary<String, String>();
+            Dictionary<String, String> loginHistory = new Dictionary<String, String>();
 
             string userDataDirectory = GlobalConstants.GetFileCreationDirectory("UserData");
             string btDeviceLoginHistoryFilePath =
@@ -463,27 +461,27 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
                 catch (FileDecryptionFailedException ex)
                 {
                     LogWriter.Write(ex);
-                    return BTDeviceLoginHistoryList;
+                    return loginHistory;
                 }
 
                 //Read file.
-                String[] BTDeviceLoginHistoryReader = File.ReadAllLines(btDeviceLoginHistoryFilePath);
+                String[] loginHistoryLines = File.ReadAllLines(btDeviceLoginHistoryFilePath);
 
                 //Put data from read file to a dictionary.
-                foreach (String row in BTDeviceLoginHistoryReader)
+                foreach (String row in loginHistoryLines)
                 {
                     String[] columns = row.Split(',');
                     // Rows without exactly one comma are skipped. When a serial number appears
                     // twice, its first row wins.
-                    if (columns.Length == 2 && !BTDeviceLoginHistoryList.ContainsKey(columns[0]))
+                    if (columns.Length == 2 && !loginHistory.ContainsKey(columns[0]))
                     {
-                        BTDeviceLoginHistoryList.Add(columns[0], columns[1]);
+                        loginHistory.Add(columns[0], columns[1]);
                     }
                 }
                 //Encrypt file for later uses.
                 EncryptFile(btDeviceLoginHistoryFilePath);
             }
-            return BTDeviceLoginHistoryList;
+            return loginHistory;
         }
         #endregion
 
