@@ -88,8 +88,6 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
         {
             LogWriter.Write(LogWriter.Level.Info,"Enter : FirmwareDetailsControl -> GetPrintableBitmap");
 
-            Bitmap result = null;
-            
             PrintingSystem printingSystem = new PrintingSystem();
             PrintableComponentLink printableComponentLink = new PrintableComponentLink();
             printableComponentLink.PrintingSystem = printingSystem;
@@ -111,7 +109,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp
 
             // GDI+ requires the source stream to stay open for the bitmap's lifetime, so
             // memoryStream must not be closed while the result is in use.
-            result = new Bitmap(memoryStream);
+            Bitmap result = new Bitmap(memoryStream);
 
             printableComponentLink.Dispose();
             printingSystem.Dispose();

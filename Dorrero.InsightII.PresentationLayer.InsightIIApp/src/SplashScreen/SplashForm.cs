@@ -143,8 +143,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp.SplashScreen
             {   
                 // When called from another thread, the call is marshalled to the form's own
                 // thread, which stops the ticker and z-order timers and hides the splash.
-                Delegate CloseSplash = (Delegate)new CloseSplash(CloseSplashScreen);
-                this.Invoke(CloseSplash);   
+                this.Invoke(new CloseSplash(CloseSplashScreen));
             }
             else
             {
@@ -292,7 +291,7 @@ namespace Dorrero.InsightII.PresentationLayer.InsightIIApp.SplashScreen
         private void SplashTimer_Tick(object sender, EventArgs e)
         {
             // Check which mode we're in and take action acordingly.
-            if (SplashForm._fadeMode == true)
+            if (SplashForm._fadeMode)
             {
                 // We're in fade in mode so check if the form is not yet fully opaque.
                 // If not continue to fade us.
