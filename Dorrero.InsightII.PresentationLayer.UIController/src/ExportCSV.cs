@@ -186,9 +186,6 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
 
 
                         #region Build Header Line
-                        // Stays empty, so prefixing it to header cells adds nothing.
-                        string headerNameRecord = string.Empty;
-
                         var moduleValueList = new List<string>();
                         int maxRecordCount = 0;
                         StringBuilder dataBlockLine = new StringBuilder();
@@ -213,7 +210,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                             // "name,value" lines go to singleValueLines, written above the header.
                             if (dataBlock.RowDataList.Count > 1)
                             {
-                                dataBlockLine.Append(string.Format("{0}{1}{2}", headerNameRecord, fieldName, ValueSeparator));
+                                dataBlockLine.Append(string.Format("{0}{1}", fieldName, ValueSeparator));
                                 if (maxRecordCount < dataBlock.RowDataList.Count)
                                 {
                                     maxRecordCount = dataBlock.RowDataList.Count;
@@ -233,7 +230,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                                 switch (value.Length)
                                 {
                                     case 1:
-                                        data = (uint)value[0];
+                                        data = value[0];
                                         valuesBuilder.Append(string.Format("{0}", data.ToString()));
                                         break;
 
@@ -264,7 +261,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                         {
                             string tempLine = dataBlockLine.ToString();
                             dataBlockLine = new StringBuilder();
-                            dataBlockLine.Append(string.Format("{0}{1}{2}", headerNameRecord, ENTRY_NO, ValueSeparator));
+                            dataBlockLine.Append(string.Format("{0}{1}", ENTRY_NO, ValueSeparator));
                             dataBlockLine.Append(tempLine);
                         }
 
@@ -309,7 +306,7 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                                     switch (value.Length)
                                     {
                                         case 1:
-                                            data = (uint)value[0];
+                                            data = value[0];
                                             valuesBuilder.Append(string.Format("{0}", data.ToString()));
                                             break;
 
