@@ -121,13 +121,13 @@ namespace CustomActions
 							{
 								if (entry.Name != "")
 								{
-									string ContentOfFile = OutputDir + Path.DirectorySeparatorChar + entry.Name;
-									if (File.Exists(ContentOfFile))
+									string entryFilePath = OutputDir + Path.DirectorySeparatorChar + entry.Name;
+									if (File.Exists(entryFilePath))
 									{
-										File.Delete(ContentOfFile);
+										File.Delete(entryFilePath);
 									}
 
-									using (System.IO.FileStream streamWriter = File.Create(ContentOfFile))
+									using (System.IO.FileStream streamWriter = File.Create(entryFilePath))
 									{
 										System.IO.Stream reader = zf.GetInputStream(entry);
         								if (entry.Size > 0)
@@ -141,10 +141,10 @@ namespace CustomActions
 							}
 							else if (entry.IsDirectory)
 							{
-								string MyDire = OutputDir + Path.DirectorySeparatorChar + entry.Name; 
-								if (!Directory.Exists(MyDire))
+								string entryDir = OutputDir + Path.DirectorySeparatorChar + entry.Name; 
+								if (!Directory.Exists(entryDir))
 								{
-									Directory.CreateDirectory(MyDire);
+									Directory.CreateDirectory(entryDir);
 								}
 							}
 						}
