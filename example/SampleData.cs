@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Dorrero.InsightII.ConfigurationManager;
 using Dorrero.InsightII.DataClient;
+using Dorrero.InsightII.DataClient.DataLoggers.EventLogger;
 using Dorrero.InsightII.DataClient.Models;
 using Dorrero.InsightII.DataClient.Models.DataLoggers.EventlogViewer;
 using Dorrero.InsightII.Interfaces;
@@ -29,11 +30,11 @@ namespace Example
             log.FileID = 7;
             log.DeviceTickTime = 5000;
 
-            DataLogModule eventLog = new DataLogModule { ID = 1 };
-            DataBlock index = new DataBlock { ID = 0 };
-            DataBlock ticks = new DataBlock { ID = 2 };
-            DataBlock position = new DataBlock { ID = 6 };
-            DataBlock eventData = new DataBlock { ID = 7 };
+            DataLogModule eventLog = new DataLogModule { ID = EventLogReader.EVENT_LOG_MODULE_ID };
+            DataBlock index = new DataBlock { ID = DataLoggerConstants.FIELD_INDEX };
+            DataBlock ticks = new DataBlock { ID = DataLoggerConstants.FIELD_TIME_STAMP };
+            DataBlock position = new DataBlock { ID = DataLoggerConstants.FIELD_POSITION };
+            DataBlock eventData = new DataBlock { ID = DataLoggerConstants.FIELD_EVENT_DATA };
             DataBlock demand = new DataBlock { ID = 9 };
             for (int i = 0; i < EventCount; i++)
             {

@@ -9,6 +9,7 @@ using Dorrero.InsightII.DataClient.Models.DataLoggers.EventlogViewer;
 using Dorrero.InsightII.EventLogControls;
 using Dorrero.InsightII.EventLogControls.Components;
 using Dorrero.InsightII.Interfaces;
+using Dorrero.InsightII.Utilities;
 using Example;
 using Xunit;
 
@@ -110,7 +111,7 @@ namespace Tests
         public void TraceView_KeepsOneOrTwoAnalogTracesChecked()
         {
             EventLogMetaData metaData = SampleData.EventLogMetaData();
-            metaData.AnalogEventDefinitionMap[2] = new AnalogEvent { DisplayName = "Index", ID = "Index", FieldID = 0, RangeMaxValue = 30, Chart = new LineChart() };
+            metaData.AnalogEventDefinitionMap[2] = new AnalogEvent { DisplayName = "Index", ID = "Index", FieldID = DataLoggerConstants.FIELD_INDEX, RangeMaxValue = 30, Chart = new LineChart() };
             TraceView view = View(15, metaData);
             ListView list = AnalogList(view);
 
@@ -205,23 +206,23 @@ namespace Tests
         [Fact]
         public void EventLogReader_DecodesTimeAnalogValuesAndBits()
         {
-            DataLogModule module = new DataLogModule { ID = 1 };
-            module.DataBlocks.Add(new DataBlock { ID = 2, RowDataList = { new byte[] { 0, 0, 1, 0 } } });
-            module.DataBlocks.Add(new DataBlock { ID = 6, RowDataList = { new byte[] { 0x01, 0x02 } } });
-            module.DataBlocks.Add(new DataBlock { ID = 7, RowDataList = { new byte[] { 0x01, 0x82 } } });
+            DataLogModule module = new DataLogModule { ID = EventLogReader.EVENT_LOG_MODULE_ID };
+            module.DataBlocks.Add(new DataBlock { ID = DataLoggerConstants.FIELD_TIME_STAMP, RowDataList = { new byte[] { 0, 0, 1, 0 } } });
+            module.DataBlocks.Add(new DataBlock { ID = DataLoggerConstants.FIELD_POSITION, RowDataList = { new byte[] { 0x01, 0x02 } } });
+            module.DataBlocks.Add(new DataBlock { ID = DataLoggerConstants.FIELD_EVENT_DATA, RowDataList = { new byte[] { 0x01, 0x82 } } });
             DataLoggerDataProvider log = new DataLoggerDataProvider();
             log.DataLogModules.Add(new DataLogModule { ID = 6 });
             log.DataLogModules.Add(module);
             EventLogMetaData metaData = new EventLogMetaData { SetTime = SampleData.SetTime, TimePerTick = TimeSpan.FromMilliseconds(10) };
-            metaData.AnalogEventDefinitionMap[0] = new AnalogEvent { FieldID = 6 };
-            metaData.FieldID_BitIDMap[7] = new Dictionary<int, DigitalEvent>();
+            metaData.AnalogEventDefinitionMap[0] = new AnalogEvent { FieldID = DataLoggerConstants.FIELD_POSITION };
+            metaData.FieldID_BitIDMap[DataLoggerConstants.FIELD_EVENT_DATA] = new Dictionary<int, DigitalEvent>();
 
             EventDataEntry entry = new EventLogReader(log, metaData).Entries.Single();
 
             Assert.Equal(SampleData.SetTime.AddSeconds(2.56), entry.TimeStamp);
             Assert.Equal(new double[] { 258, 0, 0 }, new[] { entry.AnalogField1, entry.AnalogField2, entry.AnalogField3 });
             Assert.Equal(new[] { 1, 7, 8 }, entry.ToBitCollection().Where(b => b.BitStatus).Select(b => b.ZeroBasedBitPosition));
-            Assert.Equal(16, entry.ToBitCollection().Count(b => b.FieldID == 7));
+            Assert.Equal(16, entry.ToBitCollection().Count(b => b.FieldID == DataLoggerConstants.FIELD_EVENT_DATA));
         }
 
         [Fact]
