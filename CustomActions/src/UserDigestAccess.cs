@@ -97,15 +97,15 @@ namespace CustomActions
 				if (File.Exists(InputPathOfZipFile))
 				{
 					string OutputDir = Path.GetDirectoryName(InputPathOfZipFile);
-					string outdir = OutputDir + Path.DirectorySeparatorChar + ADF_STORE;
-					if (!Directory.Exists(outdir))
+					string adfStoreDir = OutputDir + Path.DirectorySeparatorChar + ADF_STORE;
+					if (!Directory.Exists(adfStoreDir))
 					{
-						Directory.CreateDirectory(outdir);
+						Directory.CreateDirectory(adfStoreDir);
 					}
 					else
 					{
 						//F-1271 - if the directory does exists - delete existing ADFs
-						string[] files = Directory.GetFiles(outdir, "*.eadf");
+						string[] files = Directory.GetFiles(adfStoreDir, "*.eadf");
 						foreach(string file in files)
 						{
 							File.Delete(file);
