@@ -259,10 +259,10 @@ namespace Dorrero.InsightII.PresentationLayer.UIController
                         // each data row below.
                         if (maxRecordCount > 1)
                         {
-                            string tempLine = dataBlockLine.ToString();
+                            string headerCells = dataBlockLine.ToString();
                             dataBlockLine = new StringBuilder();
                             dataBlockLine.Append(string.Format("{0}{1}", ENTRY_NO, ValueSeparator));
-                            dataBlockLine.Append(tempLine);
+                            dataBlockLine.Append(headerCells);
                         }
 
                         // Ends the header row. When there are no multi-row blocks, this line is
